@@ -129,8 +129,7 @@ namespace UnityEngine
     public static class Resources
     {
         public static Dictionary<string, Object> assets = new(); // Rempli par l'hôte
-        public static T Load<T>(string path) where T : Object => Load(path) as T;
-        public static Object Load(string path) => assets.GetValueOrDefault(path);
+        public static T Load<T>(string path) where T : Object => assets.GetValueOrDefault(path) as T;
     }
 
     public class Sprite : Object { }

@@ -67,7 +67,7 @@ public class Walk : MonoBehaviour
 
             // Si le délai est pas entre 0 et 0.1 
             if(delay > 0.1f) {
-                Instantiate(Resources.Load("Prefabs/bullet") as GameObject, new Vector3(transform.position.x, transform.position.y+1, 0), Quaternion.identity);
+                Instantiate(Resources.Load<GameObject>("Prefabs/bullet"), new Vector3(transform.position.x, transform.position.y+1, 0), Quaternion.identity);
                 myAudioSource.clip = audioClipShoot;
                 myAudioSource.PlayOneShot(audioClipShoot); // Jouer la musque tirer
                 delay = 0.0f;

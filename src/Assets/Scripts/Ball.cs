@@ -14,11 +14,11 @@ public class Ball : MonoBehaviour
     public void Init(float size) { // Pour initialiser la taille de la boule et life
             _size = size; // La taille donnée en paramètre
             _life = (_size + 1) * 20; // Ici la vie est donnée en fonction de la taille de la boule : (taille + 1) * 20
-            float randomInitialPosX = Random.Range(0, 2) == 0 ? -1000 : 1000; // Pour déterminer si la position sera à droite ou à gauche
+            float randomInitialForceX = Random.Range(0, 2) == 0 ? -1000 : 1000; // Pour déterminer si la position sera à droite ou à gauche
 
             gameObject.transform.localScale *= _size / MAX_SIZE; // Appliqué la taille de la boule sur la boule
 
-            gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(randomInitialPosX, 200)); // Position initiale aléatoire de la boule
+            gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(randomInitialForceX, 200)); // Position initiale aléatoire de la boule
 
             // Appliqué un rebond de 1 et une friction de 0 (rebond uniforme)
             gameObject.GetComponent<Rigidbody2D>().drag = 0;
